@@ -1,0 +1,22 @@
+// Stand-in for the Unity engine: the UI Text and Image, with only the members that the game's
+// scripts call.
+using System;
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text;
+    }
+
+    public class Image : Component
+    {
+        float fill = 1;
+
+        public float fillAmount
+        {
+            get => fill;
+            set => fill = Math.Clamp(value, 0f, 1f);
+        }
+    }
+}
