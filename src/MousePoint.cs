@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the active placement ghost to the mouse hit point. E places it if the spot is clear and
-/// the cost is met; Q destroys it.
+/// the cost is met; Q destroys it and ends placement mode.
 /// </summary>
 public class MousePoint : MonoBehaviour
 {
@@ -51,7 +51,7 @@ public class MousePoint : MonoBehaviour
             if(Input.GetKey(cancel))
             {
             Destroy(createFarm);
-            
+            GlobalVar.activeCreateBuildFarme = false;
             }
         }
 
@@ -81,6 +81,7 @@ public class MousePoint : MonoBehaviour
             if (Input.GetKey(cancel))
             {
                 Destroy(createBarak);
+                GlobalVar.activeCreateBarak = false;
 
             }
 
@@ -112,6 +113,7 @@ public class MousePoint : MonoBehaviour
             if (Input.GetKey(cancel))
             {
                 Destroy(createTH);
+                GlobalVar.activeCreateTH = false;
 
             }
 

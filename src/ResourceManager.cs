@@ -9,6 +9,7 @@ public class ResourceManager : MonoBehaviour
     public Text Stone;
 
     public float timer;
+    public float timerTH;
 
     public float coolDown;
 
@@ -37,18 +38,18 @@ public class ResourceManager : MonoBehaviour
         if(GlobalVar.CompleteTH == true)
         {
             Debug.Log(GlobalVar.CompleteTH);
-            // Town halls use the same timer as farms.
-            if (timer > 0)
+            // Town halls have their own timer, with the same coolDown as farms.
+            if (timerTH > 0)
             {
-                timer -= Time.deltaTime;
+                timerTH -= Time.deltaTime;
             }
 
-            if (timer <= 0)
+            if (timerTH <= 0)
             {
                 // Each tick adds 50 iron and 25 stone per town hall.
                 GlobalVar.IronCount += 50 * GlobalVar.THCount;
                 GlobalVar.StoneCount += 25 * GlobalVar.THCount;
-                timer = coolDown;
+                timerTH = coolDown;
 
             }
         }

@@ -43,19 +43,18 @@ public class Unit_Script : MonoBehaviour
             }
         }
 
-        // Only position magnitudes are compared, so any point at the same distance from the world
-        // origin as the target also counts as arrived.
-        if(isRun && !Mathf.Approximately(transform.position.magnitude, targetPosition.magnitude))
+        // The positions themselves are compared, so only the target counts as arrived.
+        if(isRun && transform.position != targetPosition)
         {
             transform.LookAt(targetPosition); //куда двигаемся
             // Step factor is 1/(duration*distance), so a far target moves slowly at first and
             // speeds up as the gap closes. Example: duration 80 and distance 2 gives 1/160 of the
             // gap this frame; at 0.5 it gives 1/40. Zero distance would divide by zero, but the
-            // magnitude check above normally stops that.
+            // position check above stops that.
             transform.position = Vector3.Lerp(transform.position, targetPosition, 1f/(duration*Vector3.Distance(transform.position, targetPosition))); //команда идти
             ChekAnimation(); //спец функция, которая проверяет, какая анимация установится
         }
-        else if (isRun && Mathf.Approximately(transform.position.magnitude, targetPosition.magnitude))
+        else if (isRun && transform.position == targetPosition)
         {
             isRun = false; //остановка бега
             ChekAnimation();
