@@ -9,6 +9,7 @@ public static class Program
 {
     public const float FrameLength = 0.1f;
     public static readonly Action[] Scenes = { Menu, Game, End, HelpScreen };
+    // Buttons by name; those of an unloaded scene are destroyed.
     static readonly Dictionary<string, (GameObject button, Action press)> buttons = new();
 
     public static void Main()
@@ -24,7 +25,7 @@ public static class Program
         if (word.Length == 0) return;
         switch (word[0])
         {
-            case "click" when word.Length == 2 && buttons.TryGetValue(word[1], out var b) && b.button.activeInHierarchy:
+            case "click" when word.Length == 2 && buttons.TryGetValue(word[1], out var b) && b.button && b.button.activeInHierarchy:
                 b.press();
                 Frame(1);
                 break;
@@ -101,7 +102,6 @@ public static class Program
 
     static void Menu()
     {
-        buttons.Clear();
         var menu = Make("Menu", 0, 0);
         var scenes = menu.AddComponent<SceneScript>();
         Button("Play", menu, () => scenes.SceneTransition(1));
@@ -111,7 +111,6 @@ public static class Program
 
     static void End()
     {
-        buttons.Clear();
         var end = Make("End", 0, 0);
         var endGame = end.AddComponent<EndGame>();
         Button("Quit", end, () => endGame.Change(0));
@@ -119,14 +118,12 @@ public static class Program
 
     static void HelpScreen()
     {
-        buttons.Clear();
         var help = Make("Help", 0, 0);
         Button("Back", help, help.AddComponent<Help>().Back);
     }
 
     static void Game()
     {
-        buttons.Clear();
         Box(Make("map", 0, 0), 200, false);
         var camera = Make("Main Camera", 0, 0, tag: "MainCamera");
         camera.transform.position = new Vector3(0, 50, 0);

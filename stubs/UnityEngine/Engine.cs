@@ -47,13 +47,13 @@ namespace UnityEngine
         {
             Time.deltaTime = length;
             time += length;
-            foreach (var b in Behaviours().Where(b => !b.started))
+            foreach (var b in Active<MonoBehaviour>().Where(b => !b.started))
             {
                 b.started = true;
                 Send(b, "Start", null);
             }
             Triggers();
-            foreach (var b in Behaviours()) Send(b, "Update", null);
+            foreach (var b in Active<MonoBehaviour>()) Send(b, "Update", null);
             foreach (var r in routines.ToList())
                 if (!r.owner) routines.Remove(r);
                 else if (time >= r.at - 1e-6)
@@ -75,11 +75,9 @@ namespace UnityEngine
                 routines.Add((owner, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
         }
 
-        internal static IEnumerable<Collider> Colliders() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().ToList();
-
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b).ToList();
+        // The components of active scene objects (a destroyed one has left its object's list).
+        internal static List<T> Active<T>() =>
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
 
         static void Kill(Object o)
         {
@@ -94,7 +92,7 @@ namespace UnityEngine
         // Boxes of different objects, at least one a trigger, that overlap.
         static void Triggers()
         {
-            var all = Colliders().ToList();
+            var all = Active<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)

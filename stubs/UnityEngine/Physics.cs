@@ -30,7 +30,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             float best = float.PositiveInfinity;
-            foreach (var c in Engine.Colliders())
+            foreach (var c in Engine.Active<Collider>())
             {
                 if (c.isTrigger) continue;
                 float near = 0, far = float.PositiveInfinity;
