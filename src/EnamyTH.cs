@@ -8,6 +8,10 @@ public class EnamyTH : MonoBehaviour
 
     private void Update()
     {
+        // A destroyed unit, as on a scene load, sends no exit, so a target that reads as null
+        // clears the flag too.
+        if (!curTarget)
+            GlobalVar.isAttak = false;
         // While the flag is set, the town is hit every frame. Town.TakeDamage limits the rate with
         // its own timer.
         if(GlobalVar.isAttak)

@@ -34,9 +34,8 @@ public class Orc_script : MonoBehaviour
         if (HP <= 0)
             Destroy(gameObject);
 
-        // The bar scales against 100 and fillAmount clamps to 0..1, so with HP 200 it stays full
-        // until HP drops below 100.
-        HealthBar.fillAmount = HP / 100f * 1f;
+        // An HP of 200 fills the bar. fillAmount clamps to 0..1.
+        HealthBar.fillAmount = HP / 200f * 1f;
 
     }
     void Start()

@@ -48,8 +48,8 @@ public class RoundTrigger : MonoBehaviour
             if (Move == true) transform.position = Vector3.MoveTowards(transform.position, other.transform.position, Time.deltaTime * speed);
 
             distance = Vector3.Distance(other.transform.position, transform.position);
-            // Within 0.7 it attacks and slows to 0.1. Beyond 1, speed resets to 1. Between 0.7 and
-            // 1 the previous speed is kept.
+            // Within 0.7 it attacks and slows to 0.1; farther off it chases. Beyond 1, speed resets
+            // to 1. Between 0.7 and 1 the previous speed is kept.
             if (distance < 0.7f)
             {
                 Move = false;
@@ -79,6 +79,7 @@ public class RoundTrigger : MonoBehaviour
                 
 
             }
+            else Move = true;
             if (distance > 1f)
                 speed = 1f;
 

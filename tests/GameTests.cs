@@ -141,6 +141,13 @@ public class GameTests
         Assert.Equal(2, Engine.scene);
     }
 
+    [Fact]
+    public void A_unit_gone_with_a_scene_load_leaves_the_new_town_hall_whole()
+    {
+        Play("click Play", "key C", "mouse 18.2 0", "rclick", "step 610", "click Menu", "click Play", "step 50");
+        Assert.Equal((1, 100), (Engine.scene, Find("EnamyTH").GetComponent<Town>().HP));
+    }
+
     [Theory]
     [InlineData("Farm", nameof(GlobalVar.EatCount))]
     [InlineData("Barak", nameof(GlobalVar.WoodCount))]
