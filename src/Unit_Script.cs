@@ -35,8 +35,8 @@ public class Unit_Script : MonoBehaviour
         Health_Bar.fillAmount = HP/100f*1f;
         if (Input.GetMouseButtonDown(1) && isSelected)
         {
-            Ray kv = Camera.main.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(kv, out RaycastHit hit))
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray, out RaycastHit hit))
             {
                 isRun = true;
                 targetPosition = hit.point;
