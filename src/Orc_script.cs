@@ -35,7 +35,7 @@ public class Orc_script : MonoBehaviour
             Destroy(gameObject);
 
         // An HP of 200 fills the bar. fillAmount clamps to 0..1.
-        HealthBar.fillAmount = HP / 200f * 1f;
+        HealthBar.fillAmount = HP / 200f;
 
     }
     void Start()

@@ -28,7 +28,7 @@ public class RoundTrigger : MonoBehaviour
             Destroy(gameObject);
 
         // An HP of 100 fills the bar. fillAmount clamps to 0..1.
-        HealthBar.fillAmount = HP / 100f * 1f;
+        HealthBar.fillAmount = HP / 100f;
 
     }
     void Start()

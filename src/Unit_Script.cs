@@ -32,7 +32,7 @@ public class Unit_Script : MonoBehaviour
 
     void Update()
     {
-        Health_Bar.fillAmount = HP/100f*1f;
+        Health_Bar.fillAmount = HP/100f;
         if (Input.GetMouseButtonDown(1) && isSelected)
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
